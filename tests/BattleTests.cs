@@ -26,7 +26,6 @@ public class BattleTests : Play
         Assert.Contains("punchStrengthNarration 1", heard);
         Assert.Contains("Bazarov: hp: 46, damage: 4", heard);
 
-        Choose(1, 1);
         Strike(29);
         Defend();
         heard = Take();
@@ -39,6 +38,9 @@ public class BattleTests : Play
     {
         Load(2);
         Press(KeyCode.Space);
+        // Each case waits for the first turn it fits: a reverse answered with the opposite, a
+        // diagonal pressed key by key, a wrong and a missing answer, and last a diagonal left half
+        // pressed. Other turns are answered as asked.
         var cases = new List<(Func<bool> fits, Action answer, string outcome)>();
         cases.Add((() => Shown != Asked, () => Frame(Keys(Asked)), "Success"));
         cases.Add((() => Asked.IsDiagonal(), () =>
@@ -89,7 +91,6 @@ public class BattleTests : Play
         for (int hp = 40; hp >= 20; hp -= 10)
         {
             Assert.DoesNotContain("primusOutNarration", heard);
-            Choose(1, 1);
             Strike(29);
             Defend();
             Assert.Contains($"Shadow: hp: {hp}, damage: 10", heard = Take());
@@ -101,10 +102,8 @@ public class BattleTests : Play
         Choose(2);
         Defend();
         Assert.Contains("primusLitNarration", Take());
-        Choose(1, 1);
         Strike(29);
         Defend();
-        Choose(1, 1);
         Strike(29);
         Until(() => Take().Contains("narration 2"));
         Until(() => ActiveLevel == 1);
@@ -120,7 +119,6 @@ public class BattleTests : Play
         Assert.Contains("poemUselessNarration", Take());
         for (int hit = 0; hit < 3; hit++)
         {
-            Choose(1, 1);
             Strike(29);
             Defend();
         }
@@ -131,10 +129,8 @@ public class BattleTests : Play
         Choose(2, 1);
         Defend();
         Assert.Contains("poetedNarration", Take());
-        Choose(1, 1);
         Strike(29);
         Defend();
-        Choose(1, 1);
         Strike(29);
         Until(() => ActiveLevel == 2);
         Assert.Contains("Bazarov: hp: 0, damage: 10", Take());
@@ -156,7 +152,6 @@ public class BattleTests : Play
         Choose(1, 2);
         Defend();
         Assert.Contains("behemothTailNarration", Take());
-        Choose(1, 1);
         Strike(29);
         Defend();
         var heard = Take();
@@ -167,7 +162,6 @@ public class BattleTests : Play
         for (int hp = 30; hp >= 20; hp -= 10)
         {
             Assert.DoesNotContain("behemothStartHealingNarration", heard);
-            Choose(1, 1);
             Strike(29);
             Defend();
             Assert.Contains($"Behemoth: hp: {hp}, damage: 10", heard = Take());
@@ -183,10 +177,8 @@ public class BattleTests : Play
         Assert.Contains("poemNarration", Take());
         Choose(1, 2);
         Defend();
-        Choose(1, 1);
         Strike(29);
         Defend();
-        Choose(1, 1);
         Strike(29);
         Until(() => Take().Contains("narration 2"));
         Assert.False(Defending);

@@ -95,10 +95,12 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>
-    /// Space lands on the attack curve at (frames + 1) / 60 s after the target was chosen.
+    /// Attacks the first target; Space lands on the attack curve at (frames + 1) / 60 s after it was
+    /// chosen.
     /// </summary>
     protected static void Strike(int frames)
     {
+        Choose(1, 1);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(BattleAttack)));
         for (int i = 0; i < frames; i++)
         {
