@@ -30,9 +30,10 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             Run(line.Trim());
-            if (Levels.Screen() != screen)
+            var shown = Levels.Screen();
+            if (shown != screen)
             {
-                Console.WriteLine(screen = Levels.Screen());
+                Console.WriteLine(screen = shown);
             }
         }
 
