@@ -16,8 +16,13 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         double end;
+        double endBefore;
+        int changed;
 
-        public bool isPlaying => Time.now < end;
+        /// <summary>
+        /// A sound started in a frame counts as playing from the next frame on.
+        /// </summary>
+        public bool isPlaying => Time.now < (Time.frameCount > changed ? end : endBefore);
 
         public void PlayOneShot(AudioClip clip)
         {
@@ -28,12 +33,18 @@ namespace UnityEngine
         {
             var position = transform.position;
             Console.WriteLine("[sound] " + clip.name + (position == Vector3.zero ? "" : " at " + position));
+            if (Time.frameCount > changed)
+            {
+                endBefore = end;
+                changed = Time.frameCount;
+            }
             end = Math.Max(end, Time.now + clip.length);
         }
 
         public void Stop()
         {
             end = 0;
+            endBefore = 0;
         }
     }
 }

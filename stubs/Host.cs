@@ -28,7 +28,6 @@ namespace UnityEngine
         internal static bool building;
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static int frameCount;
 
         /// <summary>
         /// Receives each frame's summed stereo samples of every OnAudioFilterRead.
@@ -37,7 +36,7 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime, params KeyCode[] keys)
         {
-            frameCount++;
+            Time.frameCount++;
             Time.deltaTime = deltaTime;
             Time.now += deltaTime;
             Input.Hold(keys);
@@ -58,7 +57,7 @@ namespace UnityEngine
 
             foreach (var routine in routines.ToList())
             {
-                if (!routine.done && routine.frame < frameCount)
+                if (!routine.done && routine.frame < Time.frameCount)
                 {
                     Advance(routine);
                 }
@@ -135,7 +134,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    routine.frame = frameCount;
+                    routine.frame = Time.frameCount;
                     return;
                 }
             }
@@ -166,6 +165,8 @@ namespace UnityEngine
         internal static double now;
 
         public static float deltaTime { get; internal set; }
+
+        public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode

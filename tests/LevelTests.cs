@@ -9,6 +9,8 @@ public class LevelTests : Play
     {
         Load(0);
         Assert.Equal("narration 1", Levels.text.text);
+        Frame();
+        Assert.True(AudioSourceHelper.main.isPlaying);
         Press(KeyCode.Space);
         Assert.False(AudioSourceHelper.main.isPlaying);
         Press(KeyCode.DownArrow);

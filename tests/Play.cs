@@ -83,13 +83,15 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>
-    /// Presses each number once the narrator is silent, as the menu then waits for it.
+    /// Presses each number once the narrator is silent for two frames, as the menu then waits for
+    /// it; a narration that follows another counts as playing only from the frame after its start.
     /// </summary>
     protected static void Choose(params int[] numbers)
     {
         foreach (var number in numbers)
         {
-            Until(() => !AudioSourceHelper.main.isPlaying);
+            var silent = 0;
+            Until(() => (silent = AudioSourceHelper.main.isPlaying ? 0 : silent + 1) > 1);
             Press(KeyCode.Alpha0 + number);
         }
     }
