@@ -101,9 +101,9 @@ public class BattleAttack : MonoBehaviour
 		}
 		else
 		{
-			// The index is capped at the last entry. With 7.4 damage and 4 narrations, 7.4 / 4 =
-			// 1.85 rounds to index 2.
-			strength = Mathf.Min(Mathf.RoundToInt(floatDamage / punchStrengthNarration.Length), punchStrengthNarration.Length - 1);
+			// The index is capped at the last entry. With 7.4 damage of 10 and 4 narrations,
+			// 7.4 / 10 * 3 = 2.22 rounds to index 2.
+			strength = Mathf.Min(Mathf.RoundToInt(floatDamage / maxDamage * (punchStrengthNarration.Length - 1)), punchStrengthNarration.Length - 1);
 		}
 
 		audioSource.PlayOneShot(punchSound, Mathf.Clamp01(currentStrength));
