@@ -31,7 +31,7 @@ public class BehemothBattle : Battle
 
 	private int uncontiousTurnsleft;
 
-	private BehemothBattle.BehemothState state;
+	private BehemothState state;
 
 	[Header("Battle Narration")]
 	[SerializeField]
@@ -101,7 +101,7 @@ public class BehemothBattle : Battle
 	private void Start()
 	{
 		this.korovjevUnconsious = false;
-		this.state = BehemothBattle.BehemothState.START;
+		this.state = BehemothState.START;
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class BehemothBattle : Battle
 	{
 		if (this.korovjevUnconsious)
 		{
-			if (this.state == BehemothBattle.BehemothState.START)
+			if (this.state == BehemothState.START)
 			{
 				return this.behemothOnlyNames;
 			}
@@ -120,7 +120,7 @@ public class BehemothBattle : Battle
 		}
 		else
 		{
-			if (this.state == BehemothBattle.BehemothState.START)
+			if (this.state == BehemothState.START)
 			{
 				return this.allNames;
 			}
@@ -145,7 +145,7 @@ public class BehemothBattle : Battle
 	/// </summary>
 	public override void TryAttackMonster(int monster)
 	{
-		if (this.state == BehemothBattle.BehemothState.START)
+		if (this.state == BehemothState.START)
 		{
 			switch (monster)
 			{
@@ -191,16 +191,16 @@ public class BehemothBattle : Battle
 		}
 		switch (this.state)
 		{
-			case BehemothBattle.BehemothState.START:
+			case BehemothState.START:
 				NarrationBase.NarrateAndDo(this, this.cantReachBehemothNarration, delegate
 				{
 					Singleton<BattleController>.Instance.SetDefenceMode();
 				});
 				return;
-			case BehemothBattle.BehemothState.NOGUN:
+			case BehemothState.NOGUN:
 				Singleton<BattleController>.Instance.SetAttackMode(0);
 				return;
-			case BehemothBattle.BehemothState.GASOLINE:
+			case BehemothState.GASOLINE:
 				NarrationBase.NarrateAndDo(this, this.behemothHealingNarration, delegate
 				{
 					Singleton<BattleController>.Instance.SetDefenceMode();
@@ -229,7 +229,7 @@ public class BehemothBattle : Battle
 		}
 		NarrationBase.NarrateAndDo(this, this.behemothTailNarration, delegate
 		{
-			this.state = BehemothBattle.BehemothState.NOGUN;
+			this.state = BehemothState.NOGUN;
 			Singleton<BattleController>.Instance.SetDefenceMode();
 		});
 	}
@@ -252,11 +252,11 @@ public class BehemothBattle : Battle
 	public override void TryPoemMonster(int monster)
 	{
         // A poem only works on the head (index 0) during GASOLINE, and it ends the healing phase.
-        if (this.state == BehemothBattle.BehemothState.GASOLINE && monster == 0)
+        if (this.state == BehemothState.GASOLINE && monster == 0)
         {
             NarrationBase.NarrateAndDo(this, this.poemNarration, delegate
             {
-                this.state = BehemothBattle.BehemothState.END;
+                this.state = BehemothState.END;
                 Singleton<BattleController>.Instance.SetDefenceMode();
             });
             return;
@@ -273,10 +273,10 @@ public class BehemothBattle : Battle
 	/// </summary>
 	public override IEnumerator OnNewTurnCoroutine()
 	{
-        if (this.state == BehemothBattle.BehemothState.NOGUN && this.behemoth.health <= this.behemothSwitchModeHealth)
+        if (this.state == BehemothState.NOGUN && this.behemoth.health <= this.behemothSwitchModeHealth)
         {
             yield return this.behemothStartHealingNarration.PlayAndWait();
-            this.state = BehemothBattle.BehemothState.GASOLINE;
+            this.state = BehemothState.GASOLINE;
         }
         // With uncontiousTurns = 2, Korovjev stays down through two turn starts and wakes on the
         // third.

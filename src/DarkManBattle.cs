@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class DarkManBattle : Battle
 {
-	private DarkManBattle.DarkmanState state;
+	private DarkmanState state;
 
 	[Header("Monsters")]
 	[SerializeField]
@@ -52,13 +52,13 @@ public class DarkManBattle : Battle
 	{
 		get
 		{
-			return this.state == DarkManBattle.DarkmanState.LIT;
+			return this.state == DarkmanState.LIT;
 		}
 	}
 
 	private void Awake()
 	{
-		this.state = DarkManBattle.DarkmanState.NOPRIMUS;
+		this.state = DarkmanState.NOPRIMUS;
 		this.names = new NarrationBase[]
 		{
 			this.darkmanName
@@ -90,7 +90,7 @@ public class DarkManBattle : Battle
 	/// </summary>
 	public override NarrationBase[] GetItemNames()
 	{
-		if (this.state == DarkManBattle.DarkmanState.NOPRIMUS)
+		if (this.state == DarkmanState.NOPRIMUS)
 		{
 			return this.itemsPrimus;
 		}
@@ -130,10 +130,10 @@ public class DarkManBattle : Battle
 	{
 		switch (this.state)
 		{
-			case DarkManBattle.DarkmanState.NOPRIMUS:
+			case DarkmanState.NOPRIMUS:
 				this.AttackFail();
 				return true;
-			case DarkManBattle.DarkmanState.UNLIT:
+			case DarkmanState.UNLIT:
                 StartCoroutine(LightPrimusCoroutine());
 				return true;
 		}
@@ -174,7 +174,7 @@ public class DarkManBattle : Battle
 		{
 			NarrationBase.NarrateAndDo(this, this.primusPutNarration, delegate
 			{
-				this.state = DarkManBattle.DarkmanState.LIT;
+				this.state = DarkmanState.LIT;
 				this.primusTurnsLeft = this.primusTurns;
 				Singleton<BattleController>.Instance.SetDefenceMode();
 			});
@@ -187,12 +187,12 @@ public class DarkManBattle : Battle
 	/// </summary>
 	public override IEnumerator OnNewTurnCoroutine()
 	{
-		if (this.state == DarkManBattle.DarkmanState.LIT)
+		if (this.state == DarkmanState.LIT)
 		{
 			if (this.primusTurnsLeft <= 0)
 			{
 				yield return this.primusOutNarration.PlayAndWait();
-				this.state = DarkManBattle.DarkmanState.UNLIT;
+				this.state = DarkmanState.UNLIT;
 			}
 			else
 			{
@@ -207,7 +207,7 @@ public class DarkManBattle : Battle
     {
         yield return poem.PlayAndWait();
         yield return primusLitNarration.PlayAndWait();
-        state = DarkManBattle.DarkmanState.LIT;
+        state = DarkmanState.LIT;
         this.primusTurnsLeft = this.primusTurns;
         Singleton<BattleController>.Instance.SetDefenceMode();
     }
