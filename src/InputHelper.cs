@@ -65,7 +65,7 @@ public static class InputHelper
 		return DirectionExtention.FromVector(directionVector);
 	}
 
-    public static System.Collections.IEnumerator GetDirectionSafely(Direction desired, Action<Direction> onFinish)
+    public static IEnumerator GetDirectionSafely(Direction desired, Action<Direction> onFinish)
     {
         if (desired.IsDiagonal())
         {
